@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class HurdelsMove : MonoBehaviour {
+
+    float timer;
+    bool flag = true;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // The timer runs five times real time, so direction flips every 0.5 s, a 5-unit leg each
+        // way.
+        timer += Time.deltaTime*5;
+
+        if (timer >= 2.5f)
+        {
+
+            if (flag)
+            {
+                flag = false;
+            }
+            else
+                flag = true;
+
+
+            timer = 0;
+        }
+	
+        if(flag)
+            transform.Translate(0, 10 * Time.deltaTime, 0);
+        else
+            transform.Translate(0, -10 * Time.deltaTime, 0);
+
+	}
+}
