@@ -62,7 +62,8 @@ public static class TestScene
             + " | icon " + manager.muteButton.image.sprite?.name + " | sound " + manager.soundBool + " | timeScale " + Time.timeScale);
         Console.WriteLine("car: maxSpeed " + car.GetComponent<CarControlCS>().maxSpeed + " z " + car.transform.position.z
             + " | road " + string.Join(" ", Engine.objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name + "@" + o.transform.position.z))
-            + " | rotation " + (car.transform.rotation.Equals(Quaternion.identity) ? "identity" : "turned") + " | hurdles y " + GameObject.Find("Hurdle").transform.position.y + " " + GameObject.Find("Hurdle1").transform.position.y);
+            + " | rotation " + (car.transform.rotation.Equals(Quaternion.identity) ? "identity" : "turned")
+            + " | hurdles y " + GameObject.Find("Hurdle").transform.position.y + " " + GameObject.Find("Hurdle1").transform.position.y);
     }
 
     public static void Main()

@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             var source = (GameObject)original;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
-            foreach (var c in source.components.Skip(1))
+            foreach (var c in source.components.Where(c => !(c is Transform)))
                 copy.Add(c.Copy());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -116,7 +116,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            var received = components.ToList().Count(c => c.Call(methodName, value));
+            var received = components.Count(c => c.Call(methodName, value));
             if (received == 0 && options == SendMessageOptions.RequireReceiver)
                 Console.WriteLine("SendMessage " + methodName + " has no receiver!");
         }
