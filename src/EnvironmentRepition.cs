@@ -42,7 +42,7 @@ public class EnvironmentRepition : MonoBehaviour {
             }
             else if(rand == 2)
             {
-                next = (GameObject)Instantiate(obj2, new Vector3(0, 0, pathDistance * num), obj.transform.rotation);
+                next = (GameObject)Instantiate(obj2, new Vector3(0, 0, pathDistance * num), obj2.transform.rotation);
             }
             
         }
