@@ -51,13 +51,18 @@ public static class TestScene
         return typeof(GameManager).GetFields().Where(f => f.FieldType.IsSubclassOf(typeof(Component))).ToArray();
     }
 
+    // The panels shown now.
+    public static Image[] Shown(GameManager manager)
+    {
+        return Fields().Select(f => f.GetValue(manager)).OfType<Image>().Where(p => p.gameObject.activeSelf).ToArray();
+    }
+
     static void Show()
     {
         Engine.Begin();
         var manager = GameObject.Find("GameManager").GetComponent<GameManager>();
         var car = GameObject.Find("GreenRaceCar");
-        var shown = Fields().Select(f => f.GetValue(manager)).OfType<Image>().Where(p => p.gameObject.activeSelf);
-        Console.WriteLine("panels: " + string.Join(" ", shown.Select(p => p.gameObject.name)) + " | score " + manager.scoreText.text
+        Console.WriteLine("panels: " + string.Join(" ", Shown(manager).Select(p => p.gameObject.name)) + " | score " + manager.scoreText.text
             + " | best" + manager.HighScoreText.text + " | sky " + GameObject.Find("Sky").GetComponent<Renderer>().material?.name
             + " | icon " + manager.muteButton.image.sprite?.name + " | sound " + manager.soundBool + " | timeScale " + Time.timeScale);
         Console.WriteLine("car: maxSpeed " + car.GetComponent<CarControlCS>().maxSpeed + " z " + car.transform.position.z

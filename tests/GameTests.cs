@@ -32,21 +32,16 @@ public class GameTests
             Engine.Step();
     }
 
-    static Image[] Shown(GameManager manager)
-    {
-        return typeof(GameManager).GetFields().Select(f => f.GetValue(manager)).OfType<Image>().Where(p => p.gameObject.activeSelf).ToArray();
-    }
-
     [Fact]
     public void StartsFrozenBehindTheStartPanelAndPlayDrives()
     {
         Frames(5);
-        Assert.Equal(new[] { manager.startPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.startPanel }, TestScene.Shown(manager));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, car.transform.position.z);
 
         Click("playFunc");
-        Assert.Equal(new[] { manager.playingPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.playingPanel }, TestScene.Shown(manager));
         Assert.True(manager.soundBool);
         Assert.Equal(1, Time.timeScale);
         Frames(5);
@@ -82,9 +77,9 @@ public class GameTests
         Assert.All(labels, label => Assert.Equal(" 800", label.text));
 
         Click("HighScoreButton");
-        Assert.Equal(new[] { manager.HighScorePanel }, Shown(manager));
+        Assert.Equal(new[] { manager.HighScorePanel }, TestScene.Shown(manager));
         Click("HighScoreCancel");
-        Assert.Equal(new[] { manager.startPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.startPanel }, TestScene.Shown(manager));
     }
 
     [Theory]
@@ -102,16 +97,16 @@ public class GameTests
         var skyBox = GameObject.Find("Sky");
         PlayerPrefs.SetInt("Best", threshold);
         Click("levelFunc");
-        Assert.Equal(new[] { manager.levelPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.levelPanel }, TestScene.Shown(manager));
         Click("level" + sky + "Func");
-        Assert.Equal(new[] { manager.levelPanel, lockPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.levelPanel, lockPanel }, TestScene.Shown(manager));
         Assert.Equal(1, manager.sky);
         Click("okButton" + sky);
-        Assert.Equal(new[] { manager.levelPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.levelPanel }, TestScene.Shown(manager));
 
         PlayerPrefs.SetInt("Best", threshold + 1);
         Click("level" + sky + "Func");
-        Assert.Equal(new[] { manager.startPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.startPanel }, TestScene.Shown(manager));
         Frames(1);
         Assert.Same(skyBox.GetComponent<SkyBoxChagne>().matr[sky - 1], skyBox.GetComponent<Renderer>().material);
         Click("level1Func");
@@ -124,11 +119,11 @@ public class GameTests
     {
         Click("playFunc");
         Hit("Tree");
-        Assert.Equal(new[] { manager.playingPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.playingPanel }, TestScene.Shown(manager));
         Assert.Equal(1, Time.timeScale);
 
         Hit("Hurdle");
-        Assert.Equal(new[] { manager.playAgainPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.playAgainPanel }, TestScene.Shown(manager));
         Assert.False(manager.soundBool);
         Assert.Equal(0, Time.timeScale);
     }
@@ -147,7 +142,7 @@ public class GameTests
         var fresh = GameObject.Find("GameManager").GetComponent<GameManager>();
         Frames(1);
         Assert.NotSame(manager, fresh);
-        Assert.Equal(new[] { fresh.startPanel }, Shown(fresh));
+        Assert.Equal(new[] { fresh.startPanel }, TestScene.Shown(fresh));
         Assert.Equal(1, fresh.sky);
         Assert.Equal(3001, PlayerPrefs.GetInt("Best"));
     }
@@ -157,12 +152,12 @@ public class GameTests
     {
         Click("playFunc");
         Click("pauseFunc");
-        Assert.Equal(new[] { manager.playingPanel, manager.ResumePanel }, Shown(manager));
+        Assert.Equal(new[] { manager.playingPanel, manager.ResumePanel }, TestScene.Shown(manager));
         Frames(5);
         Assert.Equal(0, car.transform.position.z);
 
         Click("resumFunc");
-        Assert.Equal(new[] { manager.playingPanel }, Shown(manager));
+        Assert.Equal(new[] { manager.playingPanel }, TestScene.Shown(manager));
         Frames(5);
         Assert.True(car.transform.position.z > 0);
 
@@ -215,7 +210,7 @@ public class GameTests
     [Fact]
     public void ReverseStraightensTheCar()
     {
-        manager.carRot.transform.rotation = new Quaternion(0, 1, 0, 0);
+        manager.carRot.transform.rotation = default;
         Click("reverseFunc");
         Assert.Equal(Quaternion.identity, manager.carRot.transform.rotation);
     }
