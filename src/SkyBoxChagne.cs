@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class SkyBoxChagne : MonoBehaviour {
-    GameManager ma;
+    GameManager manager;
     public Material[] matr;
-    Renderer rand;
+    Renderer rend;
 	// Use this for initialization
 	void Start () {
-        ma = GameObject.Find("GameManager").GetComponent<GameManager>();
-	    rand = GetComponent<Renderer>();
+        manager = GameObject.Find("GameManager").GetComponent<GameManager>();
+	    rend = GetComponent<Renderer>();
 
 	}
 	
@@ -15,41 +15,41 @@ public class SkyBoxChagne : MonoBehaviour {
 	void Update () {
         // Sky n uses matr[n - 1], so matr needs nine materials; any other sky value leaves the
         // material unchanged. Reassigned every frame, so a level choice shows at once.
-        if (ma.sky == 1)
+        if (manager.sky == 1)
         {
-            rand.material = matr[0];
+            rend.material = matr[0];
         }
-        else if (ma.sky == 2)
+        else if (manager.sky == 2)
         {
-            rand.material = matr[1];
+            rend.material = matr[1];
         }
-        else if (ma.sky == 3)
+        else if (manager.sky == 3)
         {
-            rand.material = matr[2];
+            rend.material = matr[2];
         }
-        else if (ma.sky == 4)
+        else if (manager.sky == 4)
         {
-            rand.material = matr[3];
+            rend.material = matr[3];
         }
-        else if (ma.sky == 5)
+        else if (manager.sky == 5)
         {
-            rand.material = matr[4];
+            rend.material = matr[4];
         }
-        else if (ma.sky == 6)
+        else if (manager.sky == 6)
         {
-            rand.material = matr[5];
+            rend.material = matr[5];
         }
-        else if (ma.sky == 7)
+        else if (manager.sky == 7)
         {
-            rand.material = matr[6];
+            rend.material = matr[6];
         }
-        else if (ma.sky == 8)
+        else if (manager.sky == 8)
         {
-            rand.material = matr[7];
+            rend.material = matr[7];
         }
-        else if (ma.sky == 9)
+        else if (manager.sky == 9)
         {
-            rand.material = matr[8];
+            rend.material = matr[8];
         }
     }
 }
