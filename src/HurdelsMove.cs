@@ -3,7 +3,7 @@ using UnityEngine;
 public class HurdelsMove : MonoBehaviour {
 
     float timer;
-    bool flag = true;
+    bool movingUp = true;
 
 	// Use this for initialization
 	void Start () {
@@ -19,18 +19,18 @@ public class HurdelsMove : MonoBehaviour {
         if (timer >= 2.5f)
         {
 
-            if (flag)
+            if (movingUp)
             {
-                flag = false;
+                movingUp = false;
             }
             else
-                flag = true;
+                movingUp = true;
 
 
             timer = 0;
         }
 	
-        if(flag)
+        if(movingUp)
             transform.Translate(0, 10 * Time.deltaTime, 0);
         else
             transform.Translate(0, -10 * Time.deltaTime, 0);

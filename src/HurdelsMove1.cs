@@ -3,7 +3,7 @@ using UnityEngine;
 public class HurdelsMove1 : MonoBehaviour {
 
     float timer;
-    bool flag = true;
+    bool movingDown = true;
 
 	// Use this for initialization
 	void Start () {
@@ -19,18 +19,18 @@ public class HurdelsMove1 : MonoBehaviour {
         if (timer >= 2.5f)
         {
 
-            if (flag)
+            if (movingDown)
             {
-                flag = false;
+                movingDown = false;
             }
             else
-                flag = true;
+                movingDown = true;
 
 
             timer = 0;
         }
 	
-        if(flag)
+        if(movingDown)
             transform.Translate(0, -10 * Time.deltaTime, 0);
         else
             transform.Translate(0, 10 * Time.deltaTime, 0);
