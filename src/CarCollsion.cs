@@ -6,7 +6,6 @@ public class CarCollsion : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // Only hits on Obstacle-tagged objects end the run; every other contact is ignored.
         ui = GameObject.Find("GameManager").GetComponent<GameManager>();
         GameObject.Find("admob").SendMessage("RequestInterstitial", SendMessageOptions.DontRequireReceiver);   
     }
@@ -15,6 +14,7 @@ public class CarCollsion : MonoBehaviour {
 	void Update () {	
 	}
 
+    // Only hits on Obstacle-tagged objects end the run; every other contact is ignored.
     void OnCollisionEnter(Collision col)
     {
         if (col.gameObject.tag == "Obstacle")
